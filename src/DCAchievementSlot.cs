@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this component does nothing.
+/// </summary>
+public class DCAchievementSlot : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}
