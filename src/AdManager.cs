@@ -61,8 +61,8 @@ using UnityEngine;
     // Update is called once per frame
     private void Update()
     {
-        // After 120 seconds of a banner showing, the banner is hidden and ShowTimeBanner is
-        // called. adShowTime is not reset here.
+        // After 120 seconds of a banner showing, the banner is hidden and ShowTimeBanner
+        // restarts the timer with the next banner.
         if (isShowBanner != AdType.None)
         {
             adShowTime += Time.deltaTime;
@@ -81,6 +81,14 @@ using UnityEngine;
 
     private void Initialize()
     {
+        AndroidAdMobController.instance.OnInterstitialLoaded += OnInterstisialsLoaded;
+        AndroidAdMobController.instance.OnInterstitialOpened += OnInterstisialsOpen;
+        AndroidAdMobController.instance.OnInterstitialClosed += OnInterstisialsClosed;
+        AndroidAdMobController.instance.OnInterstitialFailedLoading += OnInterstitialFailedLoading;
+        AndroidAdMobController.instance.OnInterstitialLeftApplication += OnInterstitialLeftApplication;
+        TestM("AdMob initialized");
+        banner = AndroidAdMobController.instance.CreateAdBanner();
+        ShowBanner();
     }
 
     private void OnInterstisialsLoaded()
@@ -249,21 +257,40 @@ using UnityEngine;
 
     public void ShowTimeBanner()
     {
-      
+        adShowTime = 0;
+        ShowBanner();
     }
 
     public void HideBanner()
     {
-     
+        AdPlugin.HideBanner();
+        banner.Hide();
+        isShowBanner = AdType.None;
     }
 
+    /// <summary>
+    /// Loads a Cauly interstitial; a failed load falls back to AdMob in InterstitialAdFailed.
+    /// </summary>
     public void LoadInitializeAd()
     {
-        
+        AdPlugin.LoadInterstitial();
+        caulyInterLevel = 1;
     }
 
+    /// <summary>
+    /// Shows whichever interstitial has loaded, Cauly first, and counts it for the share rule.
+    /// </summary>
     public void ShowInitializeAd()
     {
-        
+        if (caulyInterLevel == 2)
+        {
+            AdPlugin.ShowInterstitial();
+            caulyInterCount++;
+        }
+        else if (admobInterLevel == 2)
+        {
+            AndroidAdMobController.instance.ShowInterstitialAd();
+            admobInterCount++;
+        }
     }
 } 

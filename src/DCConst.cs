@@ -124,9 +124,9 @@ public class DCConst {
 		switch(leaderID)
 		{
 			case "grp.HTL_HeroRank": return 0;
-			case "grp.HTL_DevilTower":return 0;
-			case "grp.HTL_BeastTower":return 0;
-			case "grp.HTL_OverloadHellTower":return 0;
+			case "grp.HTL_DevilTower":return 1;
+			case "grp.HTL_BeastTower":return 2;
+			case "grp.HTL_OverloadHellTower":return 3;
 			default:			  return 0;
 		}
 	}

@@ -43,7 +43,7 @@ public class DCCostControl : MonoBehaviour {
 				else 
 					amountText.text = cost.amount.ToString("N0");
 				
-				amountText.color = (cost.type == DCCostType.gold) ? new Color(0f,0.95f,1f,1f) : new Color(1f,0.86f,0f,1f);
+				amountText.color = (cost.type == DCCostType.gold) ? new Color(1f,0.86f,0f,1f) : new Color(0f,0.95f,1f,1f);
 				costType.gameObject.SetActive(true);
 				// The sprite is looked up by the enum name, so sprite names must match DCCostType
 				// names such as gold and dia.

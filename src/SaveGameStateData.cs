@@ -400,6 +400,7 @@ public class InnerItemData
     public ItemData Synchronization()
     {
         ItemData dat = new ItemData();
+        dat.id = id;
         dat.instanceId = instanceId;
         if (itemSprite != null)
         {
@@ -458,6 +459,43 @@ public class InnerItemOptionData
     public ItemOptionData Synchronization()
     {
         ItemOptionData dat = new ItemOptionData(optionType, val);
+        return dat;
+    }
+}
+#endregion
+
+#region Game Record
+[System.Serializable()]
+public class InnerGameRecord
+{
+    public int rebornNum;
+    public int totalKillNum0;
+    public int totalKillNum1;
+    public int totalKillNum2;
+    public int totalKillNum3;
+
+    /// <summary>
+    /// For SaveGame Serialization
+    /// </summary>
+    public InnerGameRecord(GameRecord data)
+    {
+        if (data == null)
+            return;
+        rebornNum = data.rebornNum;
+        totalKillNum0 = data.totalKillNum0;
+        totalKillNum1 = data.totalKillNum1;
+        totalKillNum2 = data.totalKillNum2;
+        totalKillNum3 = data.totalKillNum3;
+    }
+
+    public GameRecord Synchronization()
+    {
+        GameRecord dat = new GameRecord();
+        dat.rebornNum = rebornNum;
+        dat.totalKillNum0 = totalKillNum0;
+        dat.totalKillNum1 = totalKillNum1;
+        dat.totalKillNum2 = totalKillNum2;
+        dat.totalKillNum3 = totalKillNum3;
         return dat;
     }
 }

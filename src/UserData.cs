@@ -210,6 +210,18 @@ public class UserData
 	public ObscuredDouble lastADFreeDiaTime;
 	public ObscuredDouble nextADFreeDiaTime;
 
+	/// <summary>
+	/// A new game, ready to be saved as it is.
+	/// </summary>
+	public UserData()
+	{
+		flag = new Dictionary<string, ObscuredInt>();
+		towerData = new List<TowerData>();
+		townData = new TownData();
+		charData = new List<CharData>();
+		inventory = new List<ItemData>();
+		gameRecord = new GameRecord();
+	}
 	
 	
 	/// <summary>
