@@ -7,6 +7,7 @@ public class CharStat
 	public int atk;
 	public int def;
 	public int con;
+	public int conlv;
 	public int spd;
 	public int loyalty;
 	public int hp;

@@ -16,8 +16,8 @@ public class MobOriginalDataLoader : MonoBehaviour
         if (GameObject.FindGameObjectWithTag("StartScene") == null)
             return;
 
-        // dict is static and outlives scene loads. The Add below throws on a repeated id, so each
-        // mobData.id can be registered once. list is only created here and is filled by MakeList.
+        // dict is static and outlives scene loads, so a repeated id replaces the earlier entry.
+        // list is only created here and is filled by MakeList.
         if (MobOriginalData.dict == null)
         {
             MobOriginalData.dict = new Dictionary<string, MobOriginalData>();
@@ -30,6 +30,6 @@ public class MobOriginalDataLoader : MonoBehaviour
 
         //기존에 원래 만들어둔 UserDataExtensions.ExtendDataAll 기능을
         //그대로 수행 안하고 mobData 하나만 처리하하는 코드로 수행.
-        MobOriginalData.dict.Add(mobData.id, mobData);
+        MobOriginalData.dict[mobData.id] = mobData;
     }
 }

@@ -530,10 +530,9 @@ public class InnerCharData
         id = data.id;
         instanceId = data.instanceId;
         fullName = data.fullName;
-        // atkItem, defItem and stat are always wrapped, even when null. An empty slot is therefore
-        // saved as a blank record and restored as an object with default fields, not null.
-        atkItem = new InnerItemData(data.atkItem);
-        defItem = new InnerItemData(data.defItem);
+        // stat is always wrapped, even when null. An empty item slot is saved as null and stays empty.
+        atkItem = data.atkItem == null ? null : new InnerItemData(data.atkItem);
+        defItem = data.defItem == null ? null : new InnerItemData(data.defItem);
         stat = new InnerCharStat(data.stat);
         isHired = data.isHired;
         Level = data.Level;
@@ -599,6 +598,7 @@ public class InnerCharStat
         atk = data.atk;
         def = data.def;
         con = data.con;
+        conlv = data.conlv;
         spd = data.spd;
         loyalty = data.loyalty;
         hp = data.hp;
@@ -612,6 +612,7 @@ public class InnerCharStat
         dat.atk = atk;
         dat.def = def;
         dat.con = con;
+        dat.conlv = conlv;
         dat.spd = spd;
         dat.loyalty = loyalty;
         dat.hp = hp;

@@ -118,6 +118,7 @@ public class GameTests : SceneTest
 		user.SetFlag("tutorial", 2);
 		user.playerPos = "31";
 		user.SetMainCharacter("warrior", new ObscuredInt[] { 1, 0, 0 });
+		user.charData[0].stat.conlv = 4;
 		user.charData[0].atkItem = new ItemData { id = "sword", instanceId = "sword-1", itemType = ItemType.Sword, val = 10, optionList = new List<ItemOptionData> { new ItemOptionData(ItemOptionType.Atk, 0.5f) } };
 		user.inventory.Add(new ItemData { id = "potion", instanceId = "potion-1", itemType = ItemType.Potion, overlapCount = 3, itemSprite = new SSprite("items/potion"), optionList = new List<ItemOptionData>() });
 		user.GetFloorDataPlayerPos();
@@ -130,7 +131,9 @@ public class GameTests : SceneTest
 		Assert.NotSame(user, loaded);
 		Assert.Equal((120, 7, 300, 2, "31"), (loaded.GoldNum, loaded.DiaNum, loaded.FoodNum, loaded.GetFlag("tutorial"), (string)loaded.playerPos));
 		Assert.Equal(22, loaded.charData[0].stat.atk);
+		Assert.Equal(4, loaded.charData[0].stat.conlv);
 		Assert.Equal("sword", loaded.charData[0].atkItem.id);
+		Assert.Null(loaded.charData[0].defItem);
 		Assert.Equal(0.5f, loaded.charData[0].atkItem.optionList[0].val);
 		ItemData potion = loaded.GetItemDataById("potion");
 		Assert.Equal((3, "items/potion"), (potion.overlapCount, potion.itemSprite.spriteAssetPath));
