@@ -32,7 +32,7 @@ using UnityEngine;
     private int caulyInterCount;
     private int caulyNativeCount;
     private float adShowTime;
-    private AdType isShowBanner = AdType.None;
+    private AdType shownBanner = AdType.None;
     private int interstitialCount;
 
     private enum AdType
@@ -63,7 +63,7 @@ using UnityEngine;
     {
         // After 120 seconds of a banner showing, the banner is hidden and ShowTimeBanner
         // restarts the timer with the next banner.
-        if (isShowBanner != AdType.None)
+        if (shownBanner != AdType.None)
         {
             adShowTime += Time.deltaTime;
             if (adShowTime > delayBanner)
@@ -86,7 +86,7 @@ using UnityEngine;
         AndroidAdMobController.instance.OnInterstitialClosed += OnInterstisialsClosed;
         AndroidAdMobController.instance.OnInterstitialFailedLoading += OnInterstitialFailedLoading;
         AndroidAdMobController.instance.OnInterstitialLeftApplication += OnInterstitialLeftApplication;
-        TestM("AdMob initialized");
+        InitAdMob("AdMob initialized");
         banner = AndroidAdMobController.instance.CreateAdBanner();
         ShowBanner();
     }
@@ -126,7 +126,7 @@ using UnityEngine;
     /// </summary>
     public void BannerAdFailed()
     {
-        if (isShowBanner != AdType.Cauly)
+        if (shownBanner != AdType.Cauly)
         {
             return;
         }
@@ -184,7 +184,7 @@ using UnityEngine;
         isNativeAd = false;
     }
 
-    private void TestM(string msg)
+    private void InitAdMob(string msg)
     {
         AndroidAdMobController.instance.Init(MY_BANNERS_AD_UNIT_ID);
         AndroidAdMobController.instance.SetInterstisialsUnitID(MY_INTERSTISIALS_AD_UNIT_ID);
@@ -220,7 +220,7 @@ using UnityEngine;
         AdPlugin.HideBanner();
        
         admobCount++;
-        isShowBanner = AdType.Admob;
+        shownBanner = AdType.Admob;
     }
 
     private void CaulyBanner()
@@ -229,7 +229,7 @@ using UnityEngine;
         AdPlugin.ShowBanner();
         banner.Hide();
         caulyCount++;
-        isShowBanner = AdType.Cauly;
+        shownBanner = AdType.Cauly;
         
     }
 
@@ -265,7 +265,7 @@ using UnityEngine;
     {
         AdPlugin.HideBanner();
         banner.Hide();
-        isShowBanner = AdType.None;
+        shownBanner = AdType.None;
     }
 
     /// <summary>
