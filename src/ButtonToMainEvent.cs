@@ -7,7 +7,6 @@ public class ButtonToMainEvent : DCButtonToAction {
 	/// eventName is set per button and must name an event the GameControl FSM handles.
 	/// </summary>
 	public override void ButtonAct() {
-		PlayMakerFSM fsm = GameControl.Instance.fsm;
-		fsm.SendEvent(eventName);
+		GameControl.Instance.fsm.SendEvent(eventName);
 	}
 }

@@ -10,7 +10,7 @@ public class DCCost {
 	
 	public DCCostType type;
 	/// <summary>
-	/// ObscuredInt keeps the amount masked in memory; cast to int before comparing.
+	/// ObscuredInt keeps the amount masked in memory and reads as an int.
 	/// </summary>
 	public ObscuredInt amount;
 	
@@ -59,12 +59,12 @@ public class DCCost {
 		case DCCostType.notAvailable: 	{ return "Not available"; }
 		case DCCostType.gold: 			
 			{ 
-				if((int)amount > limitCost) return string.Format("<color=#ffdd00>{0}{1} G{2}</color>", prefix, DCUtility.intToSimple(this.amount,true), postfix); 
+				if(amount > limitCost) return string.Format("<color=#ffdd00>{0}{1} G{2}</color>", prefix, DCUtility.intToSimple(this.amount,true), postfix); 
 				else 						return string.Format("<color=#ffdd00>{0}{1} G{2}</color>", prefix, this.amount, postfix); 
 			}
 		case DCCostType.dia: 		
 			{ 
-				if((int)amount > limitCost) return string.Format("<color=#00ffdd>{0}{1} D{2}</color>", prefix, DCUtility.intToSimple(this.amount,true), postfix); 
+				if(amount > limitCost) return string.Format("<color=#00ffdd>{0}{1} D{2}</color>", prefix, DCUtility.intToSimple(this.amount,true), postfix); 
 				else 						return string.Format("<color=#00ffdd>{0}{1} D{2}</color>", prefix, this.amount, postfix); 
 			}
 		}

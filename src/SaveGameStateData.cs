@@ -437,8 +437,7 @@ public class InnerSSprite
 
     public SSprite Synchronization()
     {
-        SSprite dat = new SSprite(spriteAssetPath);
-        return dat;
+        return new SSprite(spriteAssetPath);
     }
 }
 
@@ -458,8 +457,7 @@ public class InnerItemOptionData
 
     public ItemOptionData Synchronization()
     {
-        ItemOptionData dat = new ItemOptionData(optionType, val);
-        return dat;
+        return new ItemOptionData(optionType, val);
     }
 }
 #endregion

@@ -343,7 +343,7 @@ public class UserData
 		// A missing tile list, or one with fewer than 45 tiles, makes the current floor be built
 		// again.
 		if (towerD.tileData == null || towerD.tileData.Count < 45 ) {
-			towerD.BuildNewFloor((int)towerD.currentFloorNum);
+			towerD.BuildNewFloor(towerD.currentFloorNum);
 		}
 		
 		return towerD.tileData;
@@ -493,9 +493,9 @@ public class UserData
 		// atk, def and con are raised by 10 per accumulated bonus point.
 		charData[0].stat.hp += gameRecord.rebornNum * 10;
 		charData[0].finalStat.hp = charData[0].stat.hp;
-		charData[0].stat.atk += (int)rebirthAtkBonus * 10;
-		charData[0].stat.def += (int)rebirthDefBonus * 10;
-		charData[0].stat.con += (int)rebirthConBonus * 10;
+		charData[0].stat.atk += rebirthAtkBonus * 10;
+		charData[0].stat.def += rebirthDefBonus * 10;
+		charData[0].stat.con += rebirthConBonus * 10;
 		
 		// Takes the lowest position not used by the other members. If all five are taken, the new
 		// character keeps position 0 from its constructor.
