@@ -154,8 +154,8 @@ public class UserData
 			// day, e.g. 3 set to -2 gives 0 and HungerDay + 1. Any positive value clears hunger
 			// days. Assigning exactly 0 neither adds nor clears.
 			foodNum = value;
-			if (foodNum > 500)
-				foodNum = 500;
+			if (foodNum > DCConst.fullFood)
+				foodNum = DCConst.fullFood;
 			if (foodNum < 0) {
 				foodNum = 0;
 				HungerDay++;
@@ -512,7 +512,7 @@ public class UserData
 	{
 		int startI = except0pos ? 1 : 0;
 		
-		for (int i = 0 ; i < 5 ; i++) {
+		for (int i = 0 ; i < DCConst.partyFullCount ; i++) {
 			bool isSameFormPos = false;
 			for (int j = startI; j < charData.Count; j++) {
 				if (charData[j].formationPos == i)
